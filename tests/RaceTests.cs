@@ -18,7 +18,7 @@ public class RaceTests : SceneTest
     {
         Build("race");
         var rival = Find("Rival");
-        while (Vector3.Distance(rival.position, Find("CheckPoint3").position) >= 6)
+        for (int i = 0; i < 1200 && Vector3.Distance(rival.position, Find("CheckPoint3").position) >= 6; i++)
             Run("");
         Run("175");
         Assert.False(GameManager.GameOver);

@@ -7,7 +7,7 @@ public class TankAndShowroomTests : SceneTest
     public void ReachingTheFinishFadesOutAndLoadsTheAnimationASecondLater()
     {
         Build("tank");
-        while (GameObject.Find("Finish"))
+        for (int i = 0; i < 300 && GameObject.Find("Finish"); i++)
             Run("");
         Assert.Contains("fade open True", status());
         Run("58");
