@@ -33,7 +33,7 @@ public static class Scenes
         var tap = title.AddComponent<TapToContinue>();
         tap.tapBG = new Texture2D { name = "tapBG" };
         tap.style = new GUIStyle();
-        tap.click = new AudioClip { name = "click" };
+        tap.click = new AudioClip { name = "click", length = 0.5f };
         return () => $"volume {AudioListener.volume}";
     }
 

@@ -27,11 +27,11 @@ public class TapToContinue : MonoBehaviour
 
     void Update()
     {
-        // Any key or tap loads scene 1 at once.
-        if (Input.anyKeyDown)
+        // Any key or tap loads scene 1 once the click has played; loading unloads its audio source.
+        if (Input.anyKeyDown && !IsInvoking("LoadNext"))
         {
             GetComponent<AudioSource>().PlayOneShot(click);
-            Application.LoadLevel(1);
+            Invoke("LoadNext", click.length);
         }
         //transition fade
 
@@ -52,6 +52,11 @@ public class TapToContinue : MonoBehaviour
             if (val <= 0)
                 positive = true;
         }
+    }
+
+    void LoadNext()
+    {
+        Application.LoadLevel(1);
     }
 
     void OnGUI()

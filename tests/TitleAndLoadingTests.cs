@@ -6,7 +6,7 @@ using Xunit;
 public class TitleAndLoadingTests : SceneTest
 {
     [Fact]
-    public void TitleLabelFadesBackAtBothEndsAndAKeyLoadsLevelOne()
+    public void TitleLabelFadesBackAtBothEndsAndAKeyLoadsLevelOneAfterTheClick()
     {
         Build("title");
         var alphas = new List<float>();
@@ -20,8 +20,11 @@ public class TitleAndLoadingTests : SceneTest
         Assert.True(low > 0 && high > low && alphas[high + 5] < alphas[high], string.Join(" ", alphas));
         Assert.Null(Requested);
 
+        // The scene waits for the click to play out; another key meanwhile neither clicks nor loads again.
         Run("Space");
-        Assert.Contains("play click", output.ToString());
+        Assert.Null(Requested);
+        Run("Space", "29");
+        Assert.Single(output.ToString().Split('\n'), l => l.StartsWith("play click"));
         Assert.Equal("1", Requested);
     }
 

@@ -53,6 +53,7 @@ public class Texture2D : Texture
 
 public class AudioClip : Object
 {
+    public float length;
 }
 
 public class AudioSource : Behaviour

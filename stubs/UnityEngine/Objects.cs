@@ -106,6 +106,7 @@ public class MonoBehaviour : Behaviour
 {
     // Runs the method after the given seconds of scaled time.
     public void Invoke(string methodName, float time) => Engine.timers.Add((Engine.now + time, this, methodName));
+    public bool IsInvoking(string methodName) => Engine.timers.Exists(t => t.target == this && t.method == methodName);
 }
 
 // Holds the world position; children move with their parent, rotations stay each one's own.
