@@ -71,7 +71,7 @@ public static class Scenes
             landing.second = i == 1;
             landing.pause = pause;
         }
-        return () => $"timeScale {Time.timeScale}, paused {Pause.p}, game over {Pause.Gameover}, mission complete {Pause.MissionComplete}, "
+        return () => $"timeScale {Time.timeScale}, paused {Pause.paused}, game over {Pause.Gameover}, mission complete {Pause.MissionComplete}, "
             + $"patients {pause.patients.activeSelf}, speed {HeliController.currentSpeed:0.0}, player {player.transform.position}, " + CameraStatus(camera);
     }
 

@@ -7,9 +7,9 @@ using UnityEngine;
 public class Pause : MonoBehaviour
 {
     /// <summary>
-    /// p is true while any overlay is shown, and it hides the HUD pause button.
+    /// paused is true while any overlay is shown, and it hides the HUD pause button.
     /// </summary>
-    public static bool p, Gameover, MissionComplete;	// bool to store the pause state
+    public static bool paused, Gameover, MissionComplete;	// bool to store the pause state
 
     Texture2D panel, pauseT;
 
@@ -39,7 +39,7 @@ public class Pause : MonoBehaviour
         heading.fontSize = Screen.width * 60 / 1000;
         button.fontSize = Screen.width * 35 / 1000;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
-        p = false;
+        paused = false;
         Gameover = false;
         MissionComplete = false;
         pauseRectN = new Rect(Screen.width * 0.05f, Screen.height * 0.025f, Screen.width * 0.1f, Screen.width * 0.1f);
@@ -68,11 +68,11 @@ public class Pause : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
 
-            if (p)
+            if (paused)
             {
                 unpause();
             }
-            else if (!p)
+            else if (!paused)
             {
                 pause();
 
@@ -93,7 +93,7 @@ public class Pause : MonoBehaviour
 
                 if (t.phase == TouchPhase.Ended)
                 {
-                    if (!p)
+                    if (!paused)
                     {
                         pause();
                     }
@@ -128,7 +128,7 @@ public class Pause : MonoBehaviour
             // Freezes scaled time and disables the player's radar and controller. Each Player
             // lookup is guarded because the tag may be absent.
             Time.timeScale = 0;
-            p = true;
+            paused = true;
 
             if (GameObject.FindGameObjectWithTag("Player"))
             {
@@ -160,7 +160,7 @@ public class Pause : MonoBehaviour
 
             AudioListener.pause = false;
 
-            p = false;
+            paused = false;
             PauseMenu.SetActive(false);
             bgBars.SetActive(true);
         }
@@ -228,17 +228,17 @@ public class Pause : MonoBehaviour
             }
 
             bgBars.SetActive(false);
-            p = true;
+            paused = true;
         }
     }
 
     /// <summary>
-    /// Runs only when no overlay is up. Setting p at the end makes a second call do nothing.
+    /// Runs only when no overlay is up. Setting paused at the end makes a second call do nothing.
     /// timeScale is forced to 1 in case slow motion was active.
     /// </summary>
     public void Missioncomplete()
     {
-        if (!p && !Gameover)
+        if (!paused && !Gameover)
         {
             Time.timeScale = 1;
 
@@ -266,13 +266,13 @@ public class Pause : MonoBehaviour
                 }
             }
             bgBars.SetActive(false);
-            p = true;
+            paused = true;
         }
     }
 
     void OnGUI()
     {
-        if (p)
+        if (paused)
         {
             // MissionComplete is checked first, then Gameover, and only then the pause menu.
             GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), panel);

@@ -227,7 +227,7 @@ public class SmoothFollowBB : MonoBehaviour
     {
         // Hidden while paused, after game over or level clear, in tank mode, or when show is
         // false.
-        if (!Pause.p && show && !GameManager.GameOver && !GameManager.LevelCleared && !tank)
+        if (!Pause.paused && show && !GameManager.GameOver && !GameManager.LevelCleared && !tank)
             GUI.DrawTexture(camRect, camButtonT);
 
     }

@@ -11,13 +11,13 @@ public class HeliTests : SceneTest
         Build("heli", "3");
         Run("Escape");
         Assert.Equal(0, Time.timeScale);
-        Assert.True(Pause.p && AudioListener.pause && GameObject.Find("PauseMenu"));
+        Assert.True(Pause.paused && AudioListener.pause && GameObject.Find("PauseMenu"));
         Assert.False(Player.GetComponent<HeliController>().enabled || Player.GetComponent<RadarSystem>().enabled);
         Assert.True(Shows("label \"GAME PAUSED\""));
 
         Run("Escape");
         Assert.Equal(1, Time.timeScale);
-        Assert.False(Pause.p || AudioListener.pause || GameObject.Find("PauseMenu"));
+        Assert.False(Pause.paused || AudioListener.pause || GameObject.Find("PauseMenu"));
         Assert.True(Player.GetComponent<HeliController>().enabled && Player.GetComponent<RadarSystem>().enabled);
 
         Run("Escape", "click 600 480");
@@ -32,11 +32,11 @@ public class HeliTests : SceneTest
         Run("");
         Input.touches = new[] { new Touch { position = new Vector2(100, 670), phase = TouchPhase.Began } };
         Engine.Frame();
-        Assert.False(Pause.p);
+        Assert.False(Pause.paused);
         Run("tap 100 670");
-        Assert.True(Pause.p);
+        Assert.True(Pause.paused);
         Run("tap 100 670");
-        Assert.False(Pause.p);
+        Assert.False(Pause.paused);
     }
 
     [Fact]
