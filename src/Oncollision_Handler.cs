@@ -5,8 +5,6 @@ public class Oncollision_Handler: MonoBehaviour
 {
 	public GameObject extend_btn,plane;
 	public Menu fadin;
-	AsyncOperation mysync;
-	float move=0f;
 	// Use this for initialization
 	void Start ()
 	{
@@ -25,6 +23,6 @@ public class Oncollision_Handler: MonoBehaviour
 		} 
 	}
 	void levelload(){
-		mysync = Application.LoadLevelAsync("animation");
+		Application.LoadLevelAsync("animation");
 	}
 }
